@@ -491,6 +491,8 @@ public class AchievemantManager : MonoBehaviour
 			_achieveCompleteText.text = LocalTextData.GetLocalText("TEXT_ACHIEVE_DONE", DataManager.Instance._languageKey);
 			_achieveCompleteName.text = LocalTextData.GetLocalText(_clear[index]._name, DataManager.Instance._languageKey);
 			_achieveCompleteIcon.sprite = _achieveIcon[(int)type];
+			if (OnAchieveSuccessDelegate != null)
+				OnAchieveSuccessDelegate();
 			// 뜬 업적의 종류(type)만 확인하면 됨
 			CheckAchieve(type);
 

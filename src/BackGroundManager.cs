@@ -331,5 +331,7 @@ public class BackgroundManager : MonoBehaviour
 	
 	public void MoveBG(float posX)
 	{
+		for(int i = 0; i < _bgLayers.Count; i++)
+			_bgLayers[i].MoveObjects(posX);
 	}
 }

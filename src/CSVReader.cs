@@ -18,6 +18,7 @@ public class CSVReader : MonoBehaviour {
             }
             textOutput += "\n";
         }
+        Debug.Log(textOutput);
     }
 
     /// <summary>

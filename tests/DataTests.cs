@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -41,5 +43,22 @@ public class DataTests
 		Assert.Equal("Achievement complete!", LocalTextData.GetLocalText("TEXT_ACHIEVE_DONE", "en_US"));
 		Assert.Equal("NO_SUCH_KEY", LocalTextData.GetLocalText("NO_SUCH_KEY", "ko_KR"));
 		Assert.Equal("TEXT_ACHIEVE_DONE", LocalTextData.GetLocalText("TEXT_ACHIEVE_DONE", "fr_FR"));
+	}
+
+	[Fact]
+	public void DebugOutputGridLogsTheCells()
+	{
+		StringWriter log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
+		try
+		{
+			CSVReader.DebugOutputGrid(CSVReader.SplitCsvGrid("a,b\nc,d"));
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		Assert.Equal("a|b|\nc|d|\n" + Environment.NewLine, log.ToString());
 	}
 }
