@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -44,5 +46,70 @@ public class BackgroundTests
 		Assert.InRange(steps.Count, 29, 31);
 		Assert.True(steps[0] < steps[steps.Count - 1]);
 		return steps[steps.Count - 1];
+	}
+
+	[Fact]
+	public void PlacedObjectsTakeTheSpriteOfTheWavesSet()
+	{
+		Scene scene = TestScene.Start();
+		BackgroundManager manager = scene._backgroundManager;
+		foreach(int[] waveSet in new[] { new[] { 0, 0 }, new[] { 5, 1 }, new[] { 16, 4 } })
+		{
+			scene._gameManager._gameWave = waveSet[0];
+			manager.SettingBackground();
+			StageBackground set = manager._images[waveSet[1]];
+			foreach(BGController layer in scene._bgLayers)
+			{
+				Sprite[] sprites = new[] { set._lv1Sprite, set._lv2Sprite, set._tileSprite }[layer._layerLv];
+				foreach(BGObject placed in layer._placedObjects)
+					Assert.Same(sprites.Single(sprite => sprite.name == placed.name), placed.GetComponent<SpriteRenderer>().sprite);
+			}
+		}
+		Assert.Same(manager._images[4]._tileSprite[0], manager.GetStageSprite(2, "no_such_tile"));
+		Assert.Null(manager.GetStageSprite(5, "gate"));
+		Assert.Null(manager.GetStageSprite(5));
+
+		BGObject first = scene._bgLayers[0]._placedObjects[0];
+		Sprite sprite = first.GetComponent<SpriteRenderer>().sprite;
+		Vector3 position = first.transform.localPosition;
+		first.InitObject(null, 3f);
+		Assert.Same(sprite, first.GetComponent<SpriteRenderer>().sprite);
+		Assert.Equal(position, first.transform.localPosition);
+	}
+
+	[Fact]
+	public void ImageChangeSetsTheStagesLookAndTheSkyLoops()
+	{
+		Scene scene = TestScene.Start();
+		BackgroundChanger changer = scene._backgroundChanger;
+		AudioSource rain = scene._soundManager._bgmSfxSource;
+
+		changer.ImageChange(2);
+		Assert.True(rain.isPlaying && rain.loop);
+		Assert.Equal("SFX_rain", rain.clip.name);
+		Assert.All(changer._sky, sky => Assert.Same(changer._useSkyImgs[2], sky.sprite));
+		Assert.Same(changer._useBackgroundImgs[2], changer._skyBackground.sprite);
+		Assert.Equal(new[] { false, false, true, false, false }, changer._bgEffect.Select(effect => effect.activeSelf));
+		Assert.False(changer._frontSky.activeSelf);
+
+		changer.ImageChange(4);
+		Assert.False(rain.isPlaying);
+		Assert.True(changer._frontSky.activeSelf);
+		scene._gameManager._gameWave = 5;
+		changer.ImageChange();
+		Assert.Same(changer._useBackgroundImgs[1], changer._skyBackground.sprite);
+		Assert.False(changer._frontSky.activeSelf);
+
+		// At 6 units a second the sky moves 0.1 a frame; after 31.09 units it jumps back.
+		changer._speed = 6f;
+		Transform sky = changer._skyObj.transform;
+		float start = sky.localPosition.x, lowest = start;
+		for(int frame = 0; frame < 320; frame++)
+		{
+			TestScene.Frames(1);
+			lowest = Math.Min(lowest, sky.localPosition.x);
+		}
+		Assert.InRange(start - lowest, 31.0f, 31.2f);
+		Assert.InRange(sky.localPosition.x, start - 1.5f, start);
 	}
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -60,5 +62,63 @@ public class DataTests
 			Console.SetOut(console);
 		}
 		Assert.Equal("a|b|\nc|d|\n" + Environment.NewLine, log.ToString());
+	}
+
+	[Fact]
+	public void SplitCsvGridHandlesQuotesAndShortRows()
+	{
+		string[,] grid = CSVReader.SplitCsvGrid("name,\"a,b\",\"say \"\"hi\"\"\"\nx,,z\nshort");
+		Assert.Equal(4, grid.GetLength(0));
+		Assert.Equal(4, grid.GetLength(1));
+		Assert.Equal(new[] { "name", "a,b", "say \"hi\"" }, new[] { grid[0, 0], grid[1, 0], grid[2, 0] });
+		Assert.Equal(new[] { "x", "", "z" }, new[] { grid[0, 1], grid[1, 1], grid[2, 1] });
+		Assert.Equal("short", grid[0, 2]);
+		Assert.Null(grid[1, 2]);
+		Assert.Null(grid[0, 3]);
+	}
+
+	[Fact]
+	public void SaveBundleRoundTripsAndSavesBack()
+	{
+		TestScene.Start();
+		DataClass bundle = new DataClass();
+		Assert.Same(GLManager.saveDataTableList, bundle.PlayerBasic);
+		Assert.Equal(PlayerPrefs.GetInt("Daily3"), bundle.dailyRandomIndex[3]);
+
+		bundle.Tutorial = 1;
+		bundle.dailyValue[2] = 4;
+		bundle.PlayerBasic = new List<Hashtable> { new Hashtable { { "AtkLv", 5 } } };
+		DataClass copy = DataClass.FromByteArray(DataClass.ToByteArray(bundle));
+		Assert.Equal(5, copy.PlayerBasic[0]["AtkLv"]);
+		Assert.Equal(bundle.dailyRandomIndex, copy.dailyRandomIndex);
+		Assert.Equal(4, copy.dailyValue[2]);
+
+		copy.SaveDataToGLManager();
+		Assert.Equal(1, PlayerPrefs.GetInt("Tutorial"));
+		Assert.Equal(4, PlayerPrefs.GetInt("Daily2Value"));
+		EngineLoop.DestroyAll();
+		Assert.Equal(5, TestScene.Load()._dataManager.PlayerAtkLv);
+
+		bundle.PlayerBasic[0]["Version"] = new Version(1, 0);
+		Assert.Null(DataClass.FromByteArray(DataClass.ToByteArray(bundle)));
+		Assert.Null(DataClass.FromByteArray(new byte[0]));
+		Assert.Null(DataClass.FromByteArray(new byte[] { 0, 1, 2, 3 }));
+	}
+
+	[Fact]
+	public void PlayerDataCloneCopiesStatsAndTakesSavedLevels()
+	{
+		DataManager data = TestScene.Start()._dataManager;
+		GLManager.saveDataTableList[0]["AtkLv"] = 2;
+		GLManager.saveDataTableList[0]["DefLv"] = 3;
+		GLManager.saveDataTableList[0]["SpeedLv"] = 4;
+		data._playerData._hp = 100f;
+		data._playerData._attack = 12f;
+		data._playerData._maxSkillShotBullet = 3;
+
+		PlayerData clone = (PlayerData)data._playerData.Clone();
+		Assert.Equal((100f, 12f, 3), (clone._hp, clone._attack, clone._maxSkillShotBullet));
+		Assert.Same(data._playerData._dicStateData, clone._dicStateData);
+		Assert.Equal((2, 3, 4), (clone._testatklv, clone._testdeflv, clone._testspdlv));
 	}
 }
