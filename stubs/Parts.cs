@@ -76,7 +76,7 @@ namespace UnityEngine
         public Sprite(string name, Vector2 size)
         {
             this.name = name;
-            bounds = new Bounds(new Vector3(0f, 0f, 0f), size);
+            bounds = new Bounds(size);
         }
 
         public Bounds bounds { get; private set; }
@@ -155,9 +155,7 @@ namespace UnityEngine
             string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".csv");
             if (typeof(T) != typeof(TextAsset) || !File.Exists(file))
                 return null;
-            TextAsset asset = new TextAsset(File.ReadAllText(file));
-            asset.name = Path.GetFileName(path);
-            return asset as T;
+            return new TextAsset(File.ReadAllText(file)) as T;
         }
     }
 

@@ -18,11 +18,6 @@ namespace UnityEngine
         {
             return new Vector3(v.x, v.y, 0f);
         }
-
-        public override string ToString()
-        {
-            return string.Format("({0:F2}, {1:F2})", x, y);
-        }
     }
 
     public struct Vector3
@@ -51,11 +46,6 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d)
         {
             return new Vector3(a.x * d, a.y * d, a.z * d);
-        }
-
-        public override string ToString()
-        {
-            return string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z);
         }
     }
 
@@ -114,23 +104,16 @@ namespace UnityEngine
 
     public struct Bounds
     {
-        public Bounds(Vector3 center, Vector3 size)
+        public Bounds(Vector3 size)
         {
-            this.center = center;
             this.size = size;
         }
 
-        public Vector3 center { get; set; }
-        public Vector3 size { get; set; }
+        public Vector3 size { get; private set; }
     }
 
     public static class Mathf
     {
-        public static float Abs(float f)
-        {
-            return Math.Abs(f);
-        }
-
         public static int Abs(int value)
         {
             return Math.Abs(value);
