@@ -101,7 +101,10 @@ public class Scene
 				GameObject placed = Child(name, layer);
 				placed.transform.localPosition = new Vector3(4f * i, 0f, 0f);
 				placed.AddComponent<SpriteRenderer>().sprite = new Sprite(name, new Vector2(2f, 1f));
-				placed.AddComponent<BGObject>();
+				BGObject bgObject = placed.AddComponent<BGObject>();
+				// Each ground object carries one boss wave effect child per ground kind.
+				if(layerLv == 2)
+					bgObject._groundChildrenEffect = new GameObject[] { Child("fx_a", placed), Child("fx_b", placed) };
 			}
 			_bgLayers.Add(controller);
 		}

@@ -321,20 +321,17 @@ public class AchievemantManager : MonoBehaviour
 			_dailyValue[i] = PlayerPrefs.GetInt(string.Format("Daily{0}Value", i), 0);
 		}
 
-		if(_achieveClear.Count>0)
+		_achieveSuccess.Clear();
+		_achieveClear.Clear();
+		for(int index=0;index < 13;++index)
 		{
-			_achieveSuccess.Clear();
-			_achieveClear.Clear();
-			for(int index=0;index < 13;++index)
-			{
-				_achieve[index].Clear();
-			}
+			_achieve[index].Clear();
 		}
 			
 
-		// Same split as SetSorting: earned and rewarded, earned but awaiting reward, or queued
-		// under its type in data order.
-		for(int i=0;i<DataManager.Instance._achieveData.Count;++i)
+		// Same split as SetSorting, which leaves out the last entry: earned and rewarded, earned but
+		// awaiting reward, or queued under its type in data order.
+		for(int i=0;i<DataManager.Instance._achieveData.Count-1;++i)
 		{			
 			AchievemantData data = new AchievemantData();
 			data = DataManager.Instance._achieveData[i];

@@ -52,7 +52,7 @@ public class BGObject : MonoBehaviour
 					stageNumber = 4;
 		}	
 		//보스전 효과
-		if(stageNumber == 16	//보스스테이지에서만
+		if(stageNumber == 4	//보스스테이지에서만
 			&& gameObject.name.Contains("ground"))			//파괴자식 오브젝트인 ground만
 		{		
 			//파괴자식들 돌면서 

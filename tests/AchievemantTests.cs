@@ -150,6 +150,11 @@ public class AchievemantTests
 		Scene scene = StartWithDailies(0);
 		AchievemantManager manager = scene._achievemantManager;
 		var entries = scene._dataManager._achieveData;
+		// With nothing earned it rebuilds the queues as sorted, the last entry still left out.
+		var sorted = manager._achieve.Select(queue => queue.ToList()).ToList();
+		manager.StartCoroutine(manager.ResetAchieve());
+		Assert.Equal(sorted, manager._achieve);
+
 		manager.CheckArchievemant(E.ACHIEVEMANT.KILLCOUNTA, 10);
 		manager.CheckArchievemant(E.ACHIEVEMANT.KILLCOUNTB, 10);
 		GLManager.achievemantTableList[0]["Reward"] = true;

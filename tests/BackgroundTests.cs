@@ -65,6 +65,8 @@ public class BackgroundTests
 					Assert.Same(sprites.Single(sprite => sprite.name == placed.name), placed.GetComponent<SpriteRenderer>().sprite);
 			}
 		}
+		// The boss wave, 16, showed each ground object's own effect child.
+		Assert.Equal(new[] { false, true }, scene._bgLayers[2]._placedObjects[1]._groundChildrenEffect.Select(effect => effect.activeSelf));
 		Assert.Same(manager._images[4]._tileSprite[0], manager.GetStageSprite(2, "no_such_tile"));
 		Assert.Null(manager.GetStageSprite(5, "gate"));
 		Assert.Null(manager.GetStageSprite(5));
