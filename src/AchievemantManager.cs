@@ -270,9 +270,7 @@ public class AchievemantManager : MonoBehaviour
 		{
 			DateTime oldTime = DateTime.Parse(getTime);
 			TimeSpan spanTime = DateTime.Now - oldTime;
-	        int check = (int)spanTime.TotalSeconds;
-	        float resultTime = Mathf.Abs(check);
-	        _runTime = (int)resultTime;
+	        _runTime = Mathf.Abs((int)spanTime.TotalSeconds);
 
 	        if(_runTime < 86400)
 	        {
@@ -304,9 +302,7 @@ public class AchievemantManager : MonoBehaviour
 			{
 	        	DateTime oldTime = DateTime.Parse(getTime);
 				TimeSpan spanTime = DateTime.Now - oldTime;
-		        int check = (int)spanTime.TotalSeconds;
-		        float resultTime = Mathf.Abs(check);
-		        _runTime = (int)resultTime;
+		        _runTime = Mathf.Abs((int)spanTime.TotalSeconds);
 		        leftTime = 86400 - _runTime;
 	    	}
     	}
@@ -333,8 +329,7 @@ public class AchievemantManager : MonoBehaviour
 		// awaiting reward, or queued under its type in data order.
 		for(int i=0;i<DataManager.Instance._achieveData.Count-1;++i)
 		{			
-			AchievemantData data = new AchievemantData();
-			data = DataManager.Instance._achieveData[i];
+			AchievemantData data = DataManager.Instance._achieveData[i];
 			if(DataManager.Instance.GetAchieveSuccess(i))
 			{
 				if(DataManager.Instance.GetRewardState(i))
@@ -351,13 +346,11 @@ public class AchievemantManager : MonoBehaviour
 	//데이터 리셋 
 	IEnumerator SetSorting()
 	{
-		int i=0;
 		// The last data entry is left out of the queues here. CheckBoss shows that entry's name
 		// behind its own LastBoss flag.
-		for(i=0;i<DataManager.Instance._achieveData.Count-1;++i)
+		for(int i=0;i<DataManager.Instance._achieveData.Count-1;++i)
 		{
-			AchievemantData data = new AchievemantData();
-			data = DataManager.Instance._achieveData[i];
+			AchievemantData data = DataManager.Instance._achieveData[i];
 
 			if(DataManager.Instance.GetAchieveSuccess(i))
 			{
