@@ -9,7 +9,6 @@ public class AnalyticsManager
 {
 	public static void GameOver(string Stage, int Score, string WeaponName, int Coin)
 	{
-		string customEvent = "GameOver";
 		// Weapon names are localized with the fixed "ko_KR" key, so reports use one language
 		// whatever the device setting.
 		var parameters = new Dictionary<string, object>(){
@@ -22,7 +21,7 @@ public class AnalyticsManager
             { "LevelSpd", DataManager.Instance.PlayerSpeedLv },
             { "TotalPlay", DataManager.Instance.GetUserAchieveProgress(E.ACHIEVEMANT.PLAYCOUNT) }};
 
-		Analytics.CustomEvent(customEvent, parameters);
+		Analytics.CustomEvent("GameOver", parameters);
 	}
 
 	/// <summary>
@@ -34,47 +33,36 @@ public class AnalyticsManager
     	switch(type)
     	{
     	case E.STATSTYPE.ATK:
-    		
-    		string customEvent = "Upgrade";
-    		var parameters = new Dictionary<string, object>(){
+    		Analytics.CustomEvent("Upgrade", new Dictionary<string, object>(){
     			{"UpgradeType", "Attack"},
     			{"UpgradeLevel", DataManager.Instance.PlayerAtkLv}
-    		};
-    		 Analytics.CustomEvent(customEvent, parameters);
+    		});
     		break;
     		
     	case E.STATSTYPE.DEF:
-
-    		string customEvent2 = "Upgrade";
-    		var parameters2 = new Dictionary<string, object>(){
+    		Analytics.CustomEvent("Upgrade", new Dictionary<string, object>(){
     			{"UpgradeType", "Defence"},
     			{"UpgradeLevel", DataManager.Instance.PlayerDefLv}
-    		};
-    		 Analytics.CustomEvent(customEvent2, parameters2);
+    		});
     		break;
     		
     	case E.STATSTYPE.SPD:
-
-    		string customEvent3 = "Upgrade";
-    		var parameters3 = new Dictionary<string, object>(){
+    		Analytics.CustomEvent("Upgrade", new Dictionary<string, object>(){
     			{"UpgradeType", "Speed"},
     			{"UpgradeLevel", DataManager.Instance.PlayerSpeedLv}
-    		};
-    		 Analytics.CustomEvent(customEvent3, parameters3);
+    		});
     		break;
     	}
 	}
 
 	public static void WeaponBuy(string name)
 	{
-
-		string customEvent = "WeaponBuy";
 		// CurrentWeaponCount is the saved GUNUNLOCK achievement progress.
 		var parameters = new Dictionary<string, object>(){
             { "WeaponName", LocalTextData.GetLocalText(name, "ko_KR") },
             { "CurrentWeaponCount", DataManager.Instance.GetUserAchieveProgress(E.ACHIEVEMANT.GUNUNLOCK) }};
 
-		Analytics.CustomEvent(customEvent, parameters);
+		Analytics.CustomEvent("WeaponBuy", parameters);
 	}
 
 }

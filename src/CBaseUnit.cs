@@ -68,10 +68,9 @@ public class CBaseUnit : MonoBehaviour {
     {
         // Returns false only for a dead unit, which ignores every request, DEAD included. Every
         // other request returns true.
-        bool ret = false;
         if (!_isLive)
         {
-            return ret;
+            return false;
         }
         var animationInfo = _animator.GetCurrentAnimatorStateInfo(0);
         // Asking for GUARD while already guarding leaves the triggers and _state alone. It only
@@ -83,8 +82,7 @@ public class CBaseUnit : MonoBehaviour {
             {
                 _animator.Play("Guard");
             }
-            ret = true;
-            return ret;
+            return true;
         }
             
         // Clear the trigger of the state being left, so a pending trigger can't fire after the
@@ -128,8 +126,7 @@ public class CBaseUnit : MonoBehaviour {
 
 		_state = state;
 		_canChangeState = false;
-        ret = true;
-        return ret;
+        return true;
     }
 
     //상태 State의 Key 반환

@@ -100,8 +100,7 @@ public class DataClass
                 // The binder rejects bytes naming any type outside the allow-list with a
                 // SerializationException. The catch below logs it and the method returns null.
                 formatter.Binder = new SaveDataBinder();
-                DataClass loadedData = (DataClass)formatter.Deserialize(stream);
-                return loadedData;
+                return (DataClass)formatter.Deserialize(stream);
             }
             catch (Exception ex)
             {
