@@ -68,9 +68,9 @@ public class BGObject : MonoBehaviour
 					{
 						//파괴자식 이름에 stringList의 마지막 값이 들어 있으면 해당 오브젝트를 활성화시킨다
 						if(_groundChildrenEffect[i].name.Contains(stringList[stringList.Length - 1]))
-							_groundChildrenEffect[i].gameObject.SetActive(true);
+							_groundChildrenEffect[i].SetActive(true);
 						else
-							_groundChildrenEffect[i].gameObject.SetActive(false);
+							_groundChildrenEffect[i].SetActive(false);
 					}
 				}
 			}

@@ -255,15 +255,6 @@ public class BackgroundManager : MonoBehaviour
 	//배경이미지 설정하기
 	public void SettingBackground() //stageProgress
 	{
-		int stageNumber = GameManager.Instance._gameWave;
-		if(stageNumber > 0)
-		{
-			if(stageNumber != DataManager.Instance._stageSplit.Count-1)
-				stageNumber = stageNumber%4;	
-			else
-					stageNumber = 4;
-		}
-
 		// Each layer recomputes the stage itself through GetStageSprite.
 		for(int i = 0; i < _bgLayers.Count; i++)
 		{
